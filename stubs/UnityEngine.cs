@@ -125,7 +125,7 @@ namespace UnityEngine
 
 		public void StartCoroutine (string methodName)
 		{
-			var p = new Pending { routine = (IEnumerator) Send (methodName) };
+			var p = new Pending { method = methodName, routine = (IEnumerator) Send (methodName) };
 			pending.Add (p);
 			Run (p);
 		}
@@ -133,7 +133,9 @@ namespace UnityEngine
 		public void InvokeRepeating (string methodName, float time, float repeatRate) =>
 			pending.Add (new Pending { method = methodName, due = Time.now + time, rate = repeatRate });
 
-		public void CancelInvoke () => pending.RemoveAll (p => p.routine == null);
+		public void StopCoroutine (string methodName) => pending.RemoveAll (p => p.routine != null && p.method == methodName);
+
+		public void CancelInvoke (string methodName = null) => pending.RemoveAll (p => p.routine == null && (methodName ?? p.method) == p.method);
 
 		internal void Run (Pending p)
 		{

@@ -128,13 +128,15 @@ public class Jobs
 	}
 
 	[Theory]
-	[InlineData ("Level99", 1, "")]
-	[InlineData ("Level1", 3, "Destory your enemy named  :  target2")]
-	public void Followhorse_types_an_unknown_level_or_the_last_target_once (string scene, int targets, string brief)
+	[InlineData ("Level99", 1, "", "")]
+	[InlineData ("Level1", 3, "Dest", "Destory your enemy named  :  target2")]
+	public void Followhorse_types_an_unknown_level_or_the_last_target_once (string scene, int targets, string typed, string brief)
 	{
 		Application.LoadLevel (scene);
 		var (horse, _) = Program.Level (targets);
-		Engine.Play (3);
+		Engine.Play (1.1f);
+		Assert.Equal (typed, horse.breff.text);
+		Engine.Play (1.9f);
 		Assert.Equal (brief, horse.breff.text);
 		Assert.Equal (targets, PlayerPrefs.GetInt ("TargetsRemaining"));
 	}

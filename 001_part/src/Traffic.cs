@@ -61,7 +61,8 @@ public class Traffic : MonoBehaviour {
 		if (col.gameObject.name == "PoliceCar1") {
 			speed = 0;
 			// wait_load restores speed to a fixed 10 after ten seconds. Each new hit starts
-			// another wait.
+			// the wait again.
+			StopCoroutine ("wait_load");
 			StartCoroutine ("wait_load");
 		}
 	}

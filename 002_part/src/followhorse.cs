@@ -114,8 +114,8 @@ public class followhorse : MonoBehaviour {
 				brief ="Destory your enemy named  :  "+target.name ;
 				count = -1;
 				breff.text = string.Empty;
-				// Each pass adds another repeating call without cancelling the earlier ones. All
-				// of them share count and breff, so several can run at once.
+				// Cancels the earlier repeating call first, as they share count and breff.
+				CancelInvoke ("printBrief");
 				InvokeRepeating ("printBrief", 1, 0.02f);
 
 			}
