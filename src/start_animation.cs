@@ -16,7 +16,7 @@ public class start_animation : MonoBehaviour
     private float rotation_speed = 1500;
     private static int count = 0;
 
-    int c;
+    int camera_index;
     bool flag;
 
     // Use this for initialization
@@ -71,17 +71,17 @@ public class start_animation : MonoBehaviour
 
         yield return new WaitForSeconds(10.0f);
 
-        camers[c].gameObject.SetActive(false);
+        camers[camera_index].gameObject.SetActive(false);
 
-        c++;
+        camera_index++;
 
         // Wrap after five cameras, so camers needs at least five entries.
-        if (c == 5)
+        if (camera_index == 5)
         {
-            c = 0;
+            camera_index = 0;
         }
 
-        camers[c].gameObject.SetActive(true);
+        camers[camera_index].gameObject.SetActive(true);
         speed = 10;
         // Restarts itself so cameras cycle every ten seconds. The vehicle keeps its Inspector
         // speed until the first switch, then always drives at 10.
