@@ -19,9 +19,7 @@ public class earnings_time : MonoBehaviour {
 
 			
 		
-		int money = PlayerPrefs.GetInt ("earn");
-
-		earn.text = money.ToString ();
+		earn.text = PlayerPrefs.GetInt ("earn").ToString ();
 		// waqt holds the elapsed seconds shown on screen. It reads 0 if never set.
 		int t = PlayerPrefs.GetInt ("waqt");
 	       
